@@ -10,8 +10,8 @@ using UnityEngine.UI;
 
 public class Player
 {
-    public const float FrameTime = 1f / 60;
-    public List<GameObject> scene = MainScene();
+    const float FrameTime = 1f / 60;
+    List<GameObject> scene = MainScene();
     readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
     public Player()
@@ -35,21 +35,19 @@ public class Player
             {
                 continue;
             }
-            int count = 1;
-            float seconds = 0;
-            bool number = words.Length < 2 || (words[0] == "wait" ? float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) : int.TryParse(words[1], out count));
-            if(!number || words.Length > 2)
+            float number = 1;
+            if(words.Length > 2 || (words.Length == 2 && !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number)))
             {
                 Console.WriteLine("Type a button's name with an optional count, or wait N.");
                 continue;
             }
             if(words[0] == "wait")
             {
-                player.Wait(seconds);
+                player.Wait(number);
             }
             else
             {
-                for(int i = 0; i < count; i++)
+                for(int i = 0; i < number; i++)
                 {
                     if(!player.Press(words[0]))
                     {
@@ -62,7 +60,7 @@ public class Player
         }
     }
 
-    public static List<GameObject> MainScene()
+    static List<GameObject> MainScene()
     {
         GameObject clickObject = new GameObject("Click");
         GameObject clickCounterObject = new GameObject("ClickCounter");
@@ -140,7 +138,7 @@ public class Player
             buildingObject, clicksPerClickObject, buySnacksObject, giveawayObject, cursorObject };
     }
 
-    public static List<GameObject> EndScene()
+    static List<GameObject> EndScene()
     {
         GameObject endObject = new GameObject("End");
         endObject.AddComponent<End>();

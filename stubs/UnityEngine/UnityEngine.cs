@@ -66,14 +66,13 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
         public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            a = 1;
         }
 
         public static Color white => new Color(1, 1, 1);
@@ -81,8 +80,6 @@ namespace UnityEngine
 
     public struct Vector2
     {
-        public float x, y;
-
         public static Vector2 zero => new Vector2();
     }
 
