@@ -136,7 +136,7 @@ public class GameTests
         building.progress = 16 + 25 + 36;
         player.Frame();
         Assert.Equal(7, building.stage);
-        Assert.Equal("hacker cursor", UnityEngine.Cursor.texture.name);
+        Assert.Equal("hacker cursor", Cursor.texture.name);
         building.progress = 48;
         work.money = 1;
         player.Press("Building");
@@ -213,6 +213,6 @@ public class GameTests
     [Fact]
     public void CursorSetSetsTheCursorOnTheFirstFrame()
     {
-        Assert.Equal("cursor", UnityEngine.Cursor.texture.name);
+        Assert.Equal("cursor", Cursor.texture.name);
     }
 }
