@@ -49,8 +49,7 @@ public class Giveaway : MonoBehaviour
             workButton.money -= cost;
             // The random float falls in the range 0 to rate; its ceiling equals 1 only for values
             // above 0 up to 1, which is about one chance in rate. With the defaults that is 10%.
-            bool winCheck = (Mathf.Ceil(Random.Range(0, rate)) == 1);
-            if(winCheck == true)
+            if(Mathf.Ceil(Random.Range(0, rate)) == 1)
             {
                 winTimer = 10;
                 // With the defaults, a win pays 50$, a net gain of 40$ after the cost.
